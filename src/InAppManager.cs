@@ -125,6 +125,7 @@ public class InAppManager : MonoBehaviour
     {
         _isInitialized = true;
         Debug.Log("billingSupportedEvent");
+        OpenIAB.queryInventory();
     }
 
     private void billingNotSupportedEvent(string error)

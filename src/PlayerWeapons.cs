@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PlayerWeapons : MonoBehaviour
+{
+    public int firstWeapon;
+    public GameObject ZoomImage;
+}
