@@ -166,6 +166,7 @@ public class LevelsController : MonoBehaviour
                 else
                 {
                     _UIController.GameOver("Take " + (currentLevel.headShotCount - levelsHeadshot) + " Enemy With Headshot");
+                    LevelsController.isGameOver = true;
                 }
             }
             else

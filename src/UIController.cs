@@ -29,8 +29,6 @@ public class UIController : MonoBehaviour
 
     public void GameOver(string reason)
     {
-        // The headshot shortfall calls this without setting the flag, and the timer must stop.
-        LevelsController.isGameOver = true;
         gameOverPanel.SetActive(true);
         gameOverText.text = reason;
     }

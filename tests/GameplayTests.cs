@@ -108,6 +108,7 @@ public class GameplayTests : Fresh
         game.levelsHeadshot = 1;
         game.checkIsLevelComplete();
         Assert.Equal("Take 1 Enemy With Headshot", game._UIController.gameOverText.text);
+        Assert.True(LevelsController.isGameOver);
         int timeLeft = game.levelsTime;
         Frames(2);
         Assert.Equal(timeLeft, game.levelsTime);
