@@ -39,7 +39,7 @@ public class Constants : MonoBehaviour {
 
 
 	private const int defaultCoins = 100;
-	private const int isSound = 1;
+	private const int defaultSound = 1;
 	//==========================================================Game Data==================================================
 	private static List<string> _itemName;
 	public static int Coins
@@ -97,7 +97,7 @@ public class Constants : MonoBehaviour {
 		get
 		{
 			// Sound counts as on until a value is saved.
-			return Convert.ToBoolean (PlayerPrefs.GetInt ("Sound", isSound ));
+			return Convert.ToBoolean (PlayerPrefs.GetInt ("Sound", defaultSound ));
 		}
 		set
 		{
