@@ -80,15 +80,15 @@ public class LevelSelection : MonoBehaviour
         {
             if (levelTxt.transform.parent.name == "Level (6)" && levelNo == 15)
             {
-                levelTxt.transform.GetChild(0).transform.gameObject.GetComponent<Text>().text = (22) + string.Empty;
+                levelTxt.transform.GetChild(0).transform.gameObject.GetComponent<Text>().text = "22";
             }
             if (levelTxt.transform.parent.name == "Level (7)" && levelNo == 18)
             {
-                levelTxt.transform.GetChild(0).transform.gameObject.GetComponent<Text>().text = (23) + string.Empty;
+                levelTxt.transform.GetChild(0).transform.gameObject.GetComponent<Text>().text = "23";
             }
             if (levelTxt.transform.parent.name == "Level (8)" && levelNo == 19)
             {
-                levelTxt.transform.GetChild(0).transform.gameObject.GetComponent<Text>().text = (24) + string.Empty;
+                levelTxt.transform.GetChild(0).transform.gameObject.GetComponent<Text>().text = "24";
             }
         }
 
