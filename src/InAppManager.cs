@@ -91,7 +91,7 @@ public class InAppManager : MonoBehaviour
             OpenIAB.mapSku(googleMobileAdsManager.inAppSku[i].sku, OpenIAB_Android.STORE_GOOGLE, googleMobileAdsManager.inAppSku[i].sku);
         }
 
-        string base64EncodedPublicKey = googleMobileAdsManager.inappBaseKey; ;
+        string base64EncodedPublicKey = googleMobileAdsManager.inappBaseKey;
 
         // Only the Google store is used, and purchases are verified against its public key.
         var options = new Options
